@@ -24,8 +24,8 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
+        readonly Ad ad = new Ad("interstitial");
         readonly string adUnitId;
-        bool loaded;
 
         public event EventHandler<EventArgs> OnAdClosed;
 
@@ -36,51 +36,70 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            Console.WriteLine("[ads] interstitial requested: " + adUnitId);
-            Engine.Post(() => loaded = true);
+            ad.Load(adUnitId);
         }
 
         public bool IsLoaded()
         {
-            return loaded;
+            return ad.loaded;
         }
 
         public void Show()
         {
-            if (loaded)
-            {
-                loaded = false;
-                Console.WriteLine("[ads] interstitial shown");
-                Engine.Post(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
-            }
+            ad.Show(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
         }
     }
 
     public class RewardBasedVideoAd
     {
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
-        bool loaded;
+        readonly Ad ad = new Ad("reward video");
 
         public event EventHandler<Reward> OnAdRewarded;
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            Console.WriteLine("[ads] reward video requested: " + adUnitId);
-            Engine.Post(() => loaded = true);
+            ad.Load(adUnitId);
         }
 
         public bool IsLoaded()
         {
-            return loaded;
+            return ad.loaded;
         }
 
         public void Show()
         {
+            ad.Show(() => OnAdRewarded?.Invoke(this, new Reward()));
+        }
+    }
+
+    /// <summary>
+    /// What both kinds of ad do: a request loads at the next frame, and a loaded ad is shown once
+    /// and answered by the user at the next frame.
+    /// </summary>
+    class Ad
+    {
+        readonly string kind;
+        internal bool loaded;
+
+        internal Ad(string kind)
+        {
+            this.kind = kind;
+        }
+
+        internal void Load(string adUnitId)
+        {
+            Console.WriteLine("[ads] " + kind + " requested: " + adUnitId);
+            Engine.Post(() => loaded = true);
+        }
+
+        internal void Show(Action userAnswer)
+        {
             if (loaded)
             {
                 loaded = false;
-                Console.WriteLine("[ads] reward video shown");
-                Engine.Post(() => OnAdRewarded?.Invoke(this, new Reward()));
+                Console.WriteLine("[ads] " + kind + " shown");
+                Engine.Post(userAnswer);
             }
         }
     }
