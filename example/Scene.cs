@@ -68,12 +68,15 @@ public class Scene
         mainMenu.PlayerSelectionmenuParent = playerselection.vehicleSelectionMenu;
 
         gunPopup = gunselection.buyPopUp.AddComponent<buyPopUPForGun>();
+        gunPopup.gunselection = gunselection;
         vehiclePopup = playerselection.buyPopUp.AddComponent<buyPopUPForVehicles>();
+        vehiclePopup.playerselection = playerselection;
     }
 
     /// <summary>
-    /// A click on the button ButtonName of a screen: menu, guns, vehicles, or the equipment menu's
-    /// own buttons Guns and Vehicles, which open that menu with its models.
+    /// A click on the button ButtonName of a screen: menu, guns, vehicles, the buy popups gunpopup and
+    /// vehiclepopup, or the equipment menu's own buttons Guns and Vehicles, which open that menu with
+    /// its models.
     /// </summary>
     public void Click(string screen, string ButtonName)
     {
@@ -87,6 +90,12 @@ public class Scene
                 break;
             case "vehicles":
                 playerselection.OnButtonClick(ButtonName);
+                break;
+            case "gunpopup":
+                gunPopup.OnButtonClick(ButtonName);
+                break;
+            case "vehiclepopup":
+                vehiclePopup.OnButtonClick(ButtonName);
                 break;
             case "equipment" when ButtonName == "Guns":
                 Open(gunselection.GunSelectionMenu, gunselection.gunMeshObjectParent);

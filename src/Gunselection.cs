@@ -141,7 +141,7 @@ public class Gunselection : MonoBehaviour
     /// Fills the texts and buttons for GunIndex 0 to 5. Any other value leaves the UI as it was. A
     /// locked gun does not change "gunindex", so the last saved choice stays in place.
     /// </summary>
-    private void showGunINFO()
+    public void showGunINFO()
     {
         switch (GunIndex)
         {

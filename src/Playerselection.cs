@@ -157,7 +157,7 @@ public class Playerselection : MonoBehaviour
     /// names are the same ones Gunselection reads, so one flag covers the same index on both
     /// screens. The chosen vehicle is stored under "VehicleIndex".
     /// </summary>
-    private void showvehicleINFO()
+    public void showvehicleINFO()
     {
         switch (vehicleIndex)
         {

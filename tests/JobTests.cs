@@ -186,6 +186,31 @@ public class JobTests
     }
 
     [Fact]
+    public void ConfirmingTheGunPurchasePaysAndUnlocksItAndCancellingTakesNothing()
+    {
+        var guns = scene.gunselection;
+        scene.Click("equipment", "Guns");
+        scene.Click("guns", "Next");
+        scene.Click("guns", "Buy");
+        scene.Click("gunpopup", "No");
+        Assert.Equal(5000, TotalCoins.Static.totalCoins);
+        Assert.False(guns.buyPopUp.activeSelf);
+        Assert.True(guns.GunSelectionMenu.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("isPlayer1Purchased", 0));
+
+        scene.Click("guns", "Buy");
+        scene.Click("gunpopup", "Yes");
+        Assert.Equal(4000, TotalCoins.Static.totalCoins);
+        Assert.Equal(1, PlayerPrefs.GetInt("isPlayer1Purchased", 0));
+        Assert.False(guns.buyPopUp.activeSelf);
+        Assert.True(guns.GunSelectionMenu.activeSelf);
+        Assert.Equal("UnLocked ", guns.GunPriceDisplayText.text);
+        Assert.True(guns.playButton.activeSelf);
+        Assert.False(guns.buyButton.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("gunindex", 0));
+    }
+
+    [Fact]
     public void LeavingTheGunMenuSavesTheShownGunAndBackAlsoHidesTheModels()
     {
         var guns = scene.gunselection;
@@ -244,6 +269,32 @@ public class JobTests
         Assert.Equal(5000, buyPopUPForVehicles.PlayerCost);
         Assert.True(vehicles.buyPopUp.activeSelf);
         Assert.False(vehicles.vehicleSelectionMenu.activeSelf);
+    }
+
+    [Fact]
+    public void ConfirmingTheVehiclePurchasePaysAndUnlocksItAndCancellingTakesNothing()
+    {
+        var vehicles = scene.playerselection;
+        scene.Click("equipment", "Vehicles");
+        scene.Click("vehicles", "Next");
+        scene.Click("vehicles", "Next");
+        scene.Click("vehicles", "Buy");
+        scene.Click("vehiclepopup", "No");
+        Assert.Equal(5000, TotalCoins.Static.totalCoins);
+        Assert.False(vehicles.buyPopUp.activeSelf);
+        Assert.True(vehicles.vehicleSelectionMenu.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("isPlayer2Purchased", 0));
+
+        scene.Click("vehicles", "Buy");
+        scene.Click("vehiclepopup", "Yes");
+        Assert.Equal(2000, TotalCoins.Static.totalCoins);
+        Assert.Equal(1, PlayerPrefs.GetInt("isPlayer2Purchased", 0));
+        Assert.False(vehicles.buyPopUp.activeSelf);
+        Assert.True(vehicles.vehicleSelectionMenu.activeSelf);
+        Assert.Equal("UnLocked ", vehicles.vehiclePriceDisplayText.text);
+        Assert.True(vehicles.playButton.activeSelf);
+        Assert.False(vehicles.buyButton.activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt("VehicleIndex", 0));
     }
 
     [Fact]
