@@ -26,6 +26,7 @@ public class AdManager : MonoBehaviour
         else
         {
             Destroy(gameObject);
+            return;
         }
         // Keeps this object across scene loads so loaded ads and flags persist.
         DontDestroyOnLoad(gameObject);

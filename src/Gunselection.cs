@@ -207,6 +207,7 @@ public class Gunselection : MonoBehaviour
                     GunPriceDisplayText.text = "UnLocked ";
                     playButton.SetActive(true);
                     buyButton.SetActive(false);
+                    PlayerPrefs.SetInt("gunindex", 3);
 
 
                 }
@@ -227,6 +228,7 @@ public class Gunselection : MonoBehaviour
                     GunPriceDisplayText.text = "UnLocked ";
                     playButton.SetActive(true);
                     buyButton.SetActive(false);
+                    PlayerPrefs.SetInt("gunindex", 4);
 
 
                 }
@@ -249,6 +251,7 @@ public class Gunselection : MonoBehaviour
                     GunPriceDisplayText.text = "UnLocked ";
                     playButton.SetActive(true);
                     buyButton.SetActive(false);
+                    PlayerPrefs.SetInt("gunindex", 5);
 
                 }
                 else

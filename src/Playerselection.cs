@@ -222,6 +222,7 @@ public class Playerselection : MonoBehaviour
                     vehiclePriceDisplayText.text = "UnLocked ";
                     playButton.SetActive(true);
                     buyButton.SetActive(false);
+                    PlayerPrefs.SetInt("VehicleIndex", 3);
 
 
                 }
@@ -242,6 +243,7 @@ public class Playerselection : MonoBehaviour
                     vehiclePriceDisplayText.text = "UnLocked ";
                     playButton.SetActive(true);
                     buyButton.SetActive(false);
+                    PlayerPrefs.SetInt("VehicleIndex", 4);
 
 
                 }
@@ -264,6 +266,7 @@ public class Playerselection : MonoBehaviour
                     vehiclePriceDisplayText.text = "UnLocked ";
                     playButton.SetActive(true);
                     buyButton.SetActive(false);
+                    PlayerPrefs.SetInt("VehicleIndex", 5);
 
                 }
                 else

@@ -228,6 +228,11 @@ public class JobTests
         Assert.True(guns.currentequpmentmenu.activeSelf);
         Assert.False(guns.gunMeshObjectParent.activeSelf);
         Assert.False(guns.vehicleMeshObjectParent.activeSelf);
+
+        PlayerPrefs.SetInt("isPlayer5Purchased", 1);
+        scene.Click("guns", "Previous");
+        scene.Click("guns", "Select");
+        Assert.Equal(5, PlayerPrefs.GetInt("gunindex", 0));
     }
 
     [Fact]
@@ -298,7 +303,7 @@ public class JobTests
     }
 
     [Fact]
-    public void LeavingTheVehicleMenuHidesBothModelParents()
+    public void LeavingTheVehicleMenuSavesTheShownVehicleAndHidesBothModelParents()
     {
         var vehicles = scene.playerselection;
         foreach (var button in new[] { "Select", "Back" })
@@ -313,6 +318,12 @@ public class JobTests
             Assert.False(vehicles.vehicleMeshObjectParent.activeSelf);
             Assert.False(vehicles.gunMeshObjectParent.activeSelf);
         }
+
+        PlayerPrefs.SetInt("isPlayer4Purchased", 1);
+        scene.Click("vehicles", "Previous");
+        scene.Click("vehicles", "Previous");
+        scene.Click("vehicles", "Select");
+        Assert.Equal(4, PlayerPrefs.GetInt("VehicleIndex", 0));
     }
 
     [Fact]
