@@ -72,11 +72,11 @@ public class Gunselection : MonoBehaviour
                 break;
             case "Previous":
                 SoundController.Static.PlayClickSound();
-                showPreviouscar();
+                showPreviousGun();
                 break;
             case "Next":
                 SoundController.Static.PlayClickSound();
-                showNextcar();
+                showNextGun();
                 break;
             case "Buy":
                 SoundController.Static.PlayClickSound();
@@ -103,7 +103,7 @@ public class Gunselection : MonoBehaviour
     /// Steps forward and wraps past the last model back to 0. With 6 models, index 5 goes to 0.
     /// GunMeshObjs must hold at least one entry.
     /// </summary>
-    private void showNextcar()
+    private void showNextGun()
     {
         GunIndex++;
         if (GunIndex > GunMeshObjs.Length - 1)
@@ -121,7 +121,7 @@ public class Gunselection : MonoBehaviour
     /// <summary>
     /// Steps back and wraps below 0 to the last model. With 6 models, index 0 goes to 5.
     /// </summary>
-    private void showPreviouscar()
+    private void showPreviousGun()
     {
         GunIndex--;
         if (GunIndex < 0)
