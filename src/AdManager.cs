@@ -14,7 +14,7 @@ public class AdManager : MonoBehaviour
     InterstitialAd interstitialAd;
     RewardBasedVideoAd rewardBasedVideo;
     AdRequest request;
-    AdRequest request2;
+    AdRequest rewardVideoRequest;
 
     private void Awake()
     {
@@ -36,8 +36,8 @@ public class AdManager : MonoBehaviour
         // RewardBasedVideoAd is a shared SDK singleton, so the reward handler attaches to that
         // shared instance.
         rewardBasedVideo = RewardBasedVideoAd.Instance;
-        request2 = new AdRequest.Builder().Build();
-        rewardBasedVideo.LoadAd(request2, RewardVideoAdId);
+        rewardVideoRequest = new AdRequest.Builder().Build();
+        rewardBasedVideo.LoadAd(rewardVideoRequest, RewardVideoAdId);
         rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
     }
 
