@@ -11,7 +11,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of shared/JOBS.md, each on a fresh scene built as the example builds it.
+/// Clicks through the menu scene, each test on a fresh scene built as the example builds it.
 /// </summary>
 public class JobTests
 {
